@@ -1,0 +1,6 @@
+public enum LoadType
+{
+	MenuGame,
+	OnePlayer,
+	TwoPlayers
+}

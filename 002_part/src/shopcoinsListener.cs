@@ -1,0 +1,7 @@
+namespace listener
+{
+	public interface shopcoinsListener
+	{
+		void onSuccessPurchase();
+	}
+}
