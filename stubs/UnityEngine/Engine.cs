@@ -152,7 +152,7 @@ namespace UnityEngine
 
         static bool IsDying(Component c)
         {
-            return c.destroyed || c.gameObject.destroyed;
+            return c.destroyed || c.dying || c.gameObject.destroyed || c.gameObject.dying;
         }
 
         static void Send(string message)
@@ -274,6 +274,7 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object obj, float delay)
         {
+            obj.dying |= delay <= 0f;
             destroys.Add(new KeyValuePair<Object, double>(obj, Time.current + delay));
         }
 

@@ -13,6 +13,7 @@ namespace UnityEngine
     public class Object
     {
         internal bool destroyed;
+        internal bool dying;
         string objectName = string.Empty;
 
         public virtual string name

@@ -161,7 +161,7 @@ namespace UnityEngine
 
     public class Collision
     {
-        internal Collision(Collider other)
+        public Collision(Collider other)
         {
             collider = other;
             gameObject = other == null ? null : other.gameObject;
