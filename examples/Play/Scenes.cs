@@ -241,6 +241,7 @@ public static class Scenes
             s.mass = jump[id];
             s.acceleration = rotate[id];
             s.Body = Part(GlobalParam.BODY, s.transform, 3f);
+            s.Body.GetComponent<Rigidbody>().mass = 2.8f;
             s.Head = Part(GlobalParam.HEAD, s.Body.transform, 1.5f);
             s.ArmRU = Part(GlobalParam.ARM_RIGHT_UP, s.Body.transform, 0.8f);
             s.ArmRL = Part(GlobalParam.ARM_RIGHT_LOW, s.ArmRU.transform, -0.9f);
@@ -268,7 +269,7 @@ public static class Scenes
         GameObject go = new GameObject(name);
         go.transform.parent = parent;
         go.transform.localPosition = new Vector3(0f, y, 0f);
-        go.AddComponent<Rigidbody>().mass = 5f;
+        go.AddComponent<Rigidbody>().mass = 1.2f;
         go.AddComponent<HingeJoint>();
         Box(go, Vector3.one, false);
         return go.AddComponent<StickmanPart>();
@@ -291,15 +292,15 @@ public static class Scenes
             {
                 Transform spawn = new GameObject("Stage" + stage).transform;
                 spawn.parent = map.transform;
-                spawn.localPosition = new Vector3(-40f, stage * rise, 0f);
+                spawn.localPosition = new Vector3(-100f, 10f + stage * rise, 0f);
                 GameObject platform = new GameObject("Platform") { tag = "Ground" };
                 platform.transform.parent = spawn;
                 platform.transform.localPosition = new Vector3(0f, -1.5f, 0f);
                 Box(platform, new Vector3(6f, 2f, 10f), false);
                 platform.AddComponent<Rigidbody>().isKinematic = true;
                 map.PlayerSpawnPos[stage] = spawn;
-                map.CameraLookAt[stage] = new Vector3(-10f, -20f + stage * rise * 0.5f, 40f + stage * 5f);
-                map.BallPosition[stage] = 10f + stage * 5f;
+                map.CameraLookAt[stage] = new Vector3(20f, 10f + stage * rise * 0.5f, 90f + stage * 10f);
+                map.BallPosition[stage] = 175f + stage * 25f;
             }
             Props(map, id);
             return map;
@@ -323,14 +324,14 @@ public static class Scenes
             Chair chair = Prop<Chair>(map, "Chair", stage0.position + new Vector3(0.5f, 1.5f, 0f));
             Box(chair, new Vector3(2f, 3f, 2f), false);
             chair.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-            Box(Prop<BoosterJump>(map, "BoosterJump", new Vector3(-20f, 25f, 0f)), new Vector3(4f, 4f, 10f), true);
+            Box(Prop<BoosterJump>(map, "BoosterJump", new Vector3(-20f, 25f, 0f)), new Vector3(1f, 4f, 10f), true);
         }
         else
         {
             MotorBike bike = Prop<MotorBike>(map, "MotorBike", stage0.position + new Vector3(0f, 1f, 0f));
             Box(bike, new Vector3(3f, 3f, 2f), false);
             bike.gameObject.AddComponent<AudioSource>().mute = true;
-            WoodenBox crate = Prop<WoodenBox>(map, "Crate", new Vector3(-8f, -50f, 0f));
+            WoodenBox crate = Prop<WoodenBox>(map, "Crate", new Vector3(142f, -50f, 0f));
             Box(crate, new Vector3(3f, 3f, 3f), false);
             crate.gameObject.AddComponent<Rigidbody>();
         }

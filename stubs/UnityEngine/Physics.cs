@@ -276,6 +276,11 @@ namespace UnityEngine
 
         static void Contact(Rigidbody rb, BoxCollider box, string phase)
         {
+            // An object already being destroyed takes no more contacts.
+            if (rb.gameObject.dying || box.gameObject.dying)
+            {
+                return;
+            }
             Collider pointCollider = rb.GetComponent<Collider>();
             if (box.isTrigger)
             {
