@@ -128,4 +128,18 @@ public class DiveTests : GameTest
         Assert.True(chair.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(0, Engine.ErrorCount);
     }
+
+    [Fact]
+    public void ASwingingPropStillSwingsFromTheFourthRoundOn()
+    {
+        PlayMap(0);
+        Game.CurrentLevel = 3;
+        Run("tap GameplayController.StartNewGame", "wait 0.5");
+        Transform swing = Find<ITweenRotatePingpong>().transform;
+        float angle = swing.eulerAngles.z;
+        Run("wait 0.5");
+
+        Assert.NotEqual(angle, swing.eulerAngles.z);
+        Assert.Equal(0, Engine.ErrorCount);
+    }
 }

@@ -7,6 +7,7 @@ public class AndroidCustomAPI : MonoBehaviour
 
     private void Awake()
     {
+        instance = this;
         gameObject.name = this.GetType().ToString();
         GameObject.DontDestroyOnLoad(this);
     }

@@ -18,7 +18,7 @@ public class ITweenRotatePingpong : MonoBehaviour {
     {
         transform.eulerAngles = new Vector3(0, 0, -rotateAmount*(level+1));
         yield return new WaitForSeconds(0.1f);
-        iTween.RotateBy(gameObject, iTween.Hash("z", rotateList[level], "easeType", iTween.EaseType.easeInOutSine, "loopType", iTween.LoopType.pingPong, "time", 1f));
+        iTween.RotateBy(gameObject, iTween.Hash("z", rotateList[Mathf.Min(level, rotateList.Length - 1)], "easeType", iTween.EaseType.easeInOutSine, "loopType", iTween.LoopType.pingPong, "time", 1f));
 
         yield return null;
     }

@@ -25,6 +25,14 @@ public class ShopCoin : MonoBehaviour {
 
 	public void Show()
 	{
+		gameObject.SetActive(true);
+
+		// tạm thời ẩn Touch Canvas
+		if (GameplayController.instance != null) {
+			GameplayController.instance.HideTouchCanvas();
+		} else if (GameplayController2P.instance != null) {
+			GameplayController2P.instance.HideAllTouch();
+		}
 	}
 
 	public void Hide()

@@ -80,6 +80,8 @@ public static class Commands
         {
             Console.WriteLine("= " + result);
         }
+        // A press is handled within a frame, which then runs to its end.
+        Engine.Frame();
     }
 
     static void Type(string target, string text)
