@@ -3,28 +3,11 @@ using Xunit;
 
 public class DiveTests : GameTest
 {
-    static GameplayController Game
-    {
-        get { return GameplayController.instance; }
-    }
-
-    static void Jump()
-    {
-        Run("tap GameplayController.OnPressDownScreen", "wait 0.5", "tap GameplayController.OnPressUpScreen");
-    }
-
-    static string Judged()
-    {
-        GameObject text = Game.IngameUI.TextDoneJump;
-        return text.activeSelf ? text.transform.GetChild(1).GetComponent<UILabel>().text : null;
-    }
-
     [Fact]
     public void ATuckedDiveIsJudgedCountsItsFlipsAndStandsAtTheNextStage()
     {
         PlayMap(0);
-        Jump();
-        Run("wait 1", "tap GameplayController.OnPressDownScreen", "wait 1", "tap GameplayController.OnPressUpScreen", "wait 8");
+        TuckedDive();
 
         Assert.Contains(Judged(), new[] { "OK!", "GOOD!", "COOL!", "AWESOME!", "AMAZING!", "PERFECT!", "UNBELIEVABLE!", "RIGHT ON!" });
         Assert.True(Game.FlipCount > 0);
@@ -88,6 +71,7 @@ public class DiveTests : GameTest
         Vector3 parked = bike.transform.position;
         Jump();
         Run("wait 2");
+        Assert.InRange(Find<WoodenBox>().transform.position.y, -51f, -49f);
         Assert.True(bike.transform.position.x < parked.x - 5f);
         Assert.False(bike.GetComponent<AudioSource>().mute);
 
@@ -97,8 +81,9 @@ public class DiveTests : GameTest
         int coins = int.Parse(crate.labelNumCoin.text.Substring(2));
         Assert.InRange(coins, 10, 20);
         long before = Data.PlayerCoin;
-        Run("tap CrateUI.Hide");
-        Assert.Equal(before + coins, Data.PlayerCoin);
+        Run("tap CrateUI.ViewClipDouble");
+        Assert.Equal(before + 2 * coins, Data.PlayerCoin);
+        Assert.False(crate.gameObject.activeSelf);
 
         Run("tap GameplayController.LoadPlayerTuck 0");
         Assert.Equal(parked, bike.transform.position);
@@ -130,16 +115,60 @@ public class DiveTests : GameTest
     }
 
     [Fact]
-    public void ASwingingPropStillSwingsFromTheFourthRoundOn()
+    public void CloudsAreScatteredAndASwingingPropSwingsMoreEachRoundFromTheFourthOn()
     {
         PlayMap(0);
+        Transform clouds = Find<CloudGene>().transform;
+        Assert.NotEqual(clouds.GetChild(0).localPosition, clouds.GetChild(1).localPosition);
         Game.CurrentLevel = 3;
-        Run("tap GameplayController.StartNewGame", "wait 0.5");
+        Run("tap GameplayController.StartNewGame");
         Transform swing = Find<ITweenRotatePingpong>().transform;
+        Assert.Equal(360f - 2f * 4, swing.eulerAngles.z, 3);
+        Run("wait 0.5");
         float angle = swing.eulerAngles.z;
         Run("wait 0.5");
 
         Assert.NotEqual(angle, swing.eulerAngles.z);
         Assert.Equal(0, Engine.ErrorCount);
+    }
+
+    // The entry is judged by the first part in the water and the body's tilt (right.y = sin of
+    // its z angle).
+    [Theory]
+    [InlineData(0f, "Head", false, false, -3)]
+    [InlineData(-72f, "Head", true, false, -5)]
+    [InlineData(72f, "FootL", true, false, -4)]
+    [InlineData(45f, "ArmRL", true, false, 7)]
+    [InlineData(37f, "Head", true, false, 1)]
+    [InlineData(30f, "Head", true, false, 2)]
+    [InlineData(24f, "Head", true, false, 3)]
+    [InlineData(-18f, "LegLL", true, false, 4)]
+    [InlineData(12f, "Head", true, false, 5)]
+    [InlineData(5f, "FootR", true, false, 6)]
+    [InlineData(0f, "Body", true, true, -6)]
+    [InlineData(50f, "Body", true, false, -4)]
+    [InlineData(-50f, "Body", true, false, -5)]
+    [InlineData(0f, "LegRU", true, false, 0)]
+    public void TheEntryIsJudgedByTheFirstPartInTheWaterAndTheTilt(float angle, string firstPart, bool tucked, bool stillTucking, int result)
+    {
+        PlayMap(0);
+        Stickman diver = Game.ControlStickman;
+        if (tucked)
+        {
+            diver.ChangeState(StickmanState.TUCKING);
+        }
+        if (!stillTucking)
+        {
+            diver.ChangeState(StickmanState.FLYING);
+        }
+        diver.Body.transform.rotation = Quaternion.Euler(0f, 0f, angle);
+        diver.FirstPartHitWater = firstPart;
+        Engine.Frame();
+
+        float cone = Game.ConePlace.position.x;
+        Assert.Equal(result, diver.CheckWin(cone));
+        diver.IsHit = true;
+        Assert.Equal(-2, diver.CheckWin(cone));
+        Assert.Equal(-1, diver.CheckWin(diver.Body.transform.position.x - 1f));
     }
 }

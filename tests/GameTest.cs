@@ -49,6 +49,12 @@ public abstract class GameTest : IDisposable
         get { return output.ToString(); }
     }
 
+    // The logged lines that read exactly so.
+    protected string[] Lines(string text)
+    {
+        return Output.Split('\n').Where(line => line.Trim() == text).ToArray();
+    }
+
     protected static GameData Data
     {
         get { return GameData.instance; }
@@ -76,6 +82,32 @@ public abstract class GameTest : IDisposable
     {
         Start();
         Run("tap MapUI.ShowMapUI1P", "tap MapItem#" + map + ".SelectMap", "wait 1");
+    }
+
+    protected static GameplayController Game
+    {
+        get { return GameplayController.instance; }
+    }
+
+    // Press for the run-up, release to jump.
+    protected static void Jump()
+    {
+        Run("tap GameplayController.OnPressDownScreen", "wait 0.5", "tap GameplayController.OnPressUpScreen");
+    }
+
+    // A jump with a tuck from the first to the second second of the flight; from stage 0 it
+    // enters the water well.
+    protected static void TuckedDive()
+    {
+        Jump();
+        Run("wait 1", "tap GameplayController.OnPressDownScreen", "wait 1", "tap GameplayController.OnPressUpScreen", "wait 8");
+    }
+
+    // The word the entry was judged with, while it shows.
+    protected static string Judged()
+    {
+        GameObject text = Game.IngameUI.TextDoneJump;
+        return text.activeSelf ? text.transform.GetChild(1).GetComponent<UILabel>().text : null;
     }
 
     protected static T Find<T>() where T : Object
