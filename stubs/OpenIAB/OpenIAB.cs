@@ -72,19 +72,8 @@ namespace OnePF
     {
         public const int BILLING_RESPONSE_RESULT_BILLING_UNAVAILABLE = 3;
 
-        // store name -> (sku -> store sku)
-        private static readonly Dictionary<string, Dictionary<string, string>> skuMap =
-            new Dictionary<string, Dictionary<string, string>>();
-
         public static void mapSku(string sku, string storeName, string storeSku)
         {
-            Dictionary<string, string> map;
-            if (!skuMap.TryGetValue(storeName ?? "", out map))
-            {
-                map = new Dictionary<string, string>();
-                skuMap[storeName ?? ""] = map;
-            }
-            map[sku ?? ""] = storeSku;
         }
 
         public static void init(Options options)

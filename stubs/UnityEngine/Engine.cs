@@ -73,7 +73,6 @@ namespace UnityEngine
             Resume(r => r.wait == null ? Time.frameCount >= r.frame
                 : r.wait is WaitForSeconds ? Time.current >= r.until
                 : r.wait is WWW ? ((WWW)r.wait).isDone
-                : r.wait is Coroutine ? ((Coroutine)r.wait).done
                 : !(r.wait is WaitForFixedUpdate) && Time.frameCount >= r.frame);
             RunInvokes();
             Send("LateUpdate");
@@ -381,15 +380,14 @@ namespace UnityEngine
             public object wait;
             public int frame;
             public double until;
-            public Coroutine handle;
         }
 
         internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator body)
         {
-            Routine r = new Routine { owner = owner, body = body, handle = new Coroutine() };
+            Routine r = new Routine { owner = owner, body = body };
             routines.Add(r);
             Step(r);
-            return r.handle;
+            return new Coroutine();
         }
 
         static void Step(Routine r)
@@ -406,7 +404,7 @@ namespace UnityEngine
             }
             if (!more)
             {
-                Finish(r);
+                routines.Remove(r);
                 return;
             }
             r.wait = r.body.Current;
@@ -416,12 +414,6 @@ namespace UnityEngine
             {
                 r.until = Time.current + w.seconds;
             }
-        }
-
-        static void Finish(Routine r)
-        {
-            routines.Remove(r);
-            r.handle.done = true;
         }
 
         static void Resume(Func<Routine, bool> ready)
@@ -434,7 +426,7 @@ namespace UnityEngine
                 }
                 if (IsDying(r.owner) || !r.owner.gameObject.activeInHierarchy)
                 {
-                    Finish(r);
+                    routines.Remove(r);
                 }
                 else if (ready(r))
                 {
@@ -445,10 +437,7 @@ namespace UnityEngine
 
         internal static void StopRoutines(MonoBehaviour owner)
         {
-            foreach (Routine r in routines.Where(x => x.owner == (object)owner).ToArray())
-            {
-                Finish(r);
-            }
+            routines.RemoveAll(r => r.owner == (object)owner);
         }
 
         // ---- invokes ----
@@ -537,7 +526,6 @@ namespace UnityEngine
             GameObject copy = new GameObject(source.name);
             copy.active = source.active;
             copy.tag = source.tag;
-            copy.layer = source.layer;
             map[source] = copy;
             map[source.transform] = copy.transform;
             if (parent != null)

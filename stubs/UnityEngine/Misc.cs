@@ -211,7 +211,6 @@ namespace UnityEngine
 
     public sealed class Coroutine : YieldInstruction
     {
-        internal bool done;
     }
 
     // A real GET; a coroutine that yields it resumes when it is done.
@@ -222,12 +221,11 @@ namespace UnityEngine
 
         public WWW(string url)
         {
-            this.url = url;
             Task.Run(async () =>
             {
                 try
                 {
-                    text = await client.GetStringAsync(url);
+                    await client.GetStringAsync(url);
                 }
                 catch (Exception e)
                 {
@@ -237,8 +235,6 @@ namespace UnityEngine
             });
         }
 
-        public string url { get; private set; }
-        public string text { get; private set; }
         public string error { get; private set; }
 
         public bool isDone

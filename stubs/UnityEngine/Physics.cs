@@ -39,7 +39,6 @@ namespace UnityEngine
 
         public float mass = 1f;
         public bool isKinematic;
-        public bool useGravity = true;
         public float maxAngularVelocity = 7f;
         public RigidbodyConstraints constraints;
 
@@ -124,10 +123,7 @@ namespace UnityEngine
 
         internal void Move(float dt)
         {
-            if (useGravity)
-            {
-                ownVelocity += Physics.gravity * dt;
-            }
+            ownVelocity += Physics.gravity * dt;
             transform.position += ownVelocity * dt;
             if (ownAngularVelocity.z != 0f)
             {
@@ -196,7 +192,6 @@ namespace UnityEngine
     public class HingeJoint : Joint
     {
         public JointSpring spring;
-        public bool useSpring;
 
         // The part's local z angle in (-180, 180].
         public float angle
