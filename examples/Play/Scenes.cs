@@ -142,8 +142,10 @@ public static class Scenes
         gc.pController[0].stickName = "Player 1";
         gc.pController[1].stickName = "Player 2";
         gc.duration = 60;
+        PauseGameUI pause = Make<PauseGameUI>("PauseGameUI");
         Fill(gc);
         Fill(lang);
+        Fill(pause).PopUp.SetActive(false);
         Under(gc.pController[0].touchCanvas, lang.lbTouchSide1);
         Under(gc.pController[1].touchCanvas, lang.lbTouchSide2);
         Under(ui.UI2P, lang.lbTimeLeft, lang.lbSec);
