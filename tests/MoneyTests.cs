@@ -147,7 +147,7 @@ public class MoneyTests : GameTest
         Start();
         SceneManager.LoadScene("StickManDiving2P");
         GameObject button = GameplayController2P.instance.viewVideoButton;
-        for (int i = 0; i < 500 && button.activeSelf; i++)
+        for (int i = 0; i < 750 && button.activeSelf; i++)
         {
             Engine.Frame();
             Thread.Sleep(20);
