@@ -210,6 +210,14 @@ namespace UnityEngine
             return received;
         }
 
+        static void WakeTree(GameObject go)
+        {
+            foreach (GameObject g in Tree(go).ToArray())
+            {
+                WakeObject(g);
+            }
+        }
+
         static void Disable(MonoBehaviour b)
         {
             if (b.live)
@@ -237,19 +245,17 @@ namespace UnityEngine
             {
                 return;
             }
+            if (go.activeInHierarchy)
+            {
+                WakeTree(go);
+                return;
+            }
             foreach (GameObject g in Tree(go).ToArray())
             {
-                if (go.activeInHierarchy)
+                foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray())
                 {
-                    WakeObject(g);
-                }
-                else
-                {
-                    foreach (MonoBehaviour b in g.components.OfType<MonoBehaviour>().ToArray())
-                    {
-                        Disable(b);
-                        StopRoutines(b);
-                    }
+                    Disable(b);
+                    StopRoutines(b);
                 }
             }
         }
@@ -514,10 +520,7 @@ namespace UnityEngine
         {
             if (!loading)
             {
-                foreach (GameObject g in Tree(copy).ToArray())
-                {
-                    WakeObject(g);
-                }
+                WakeTree(copy);
             }
         }
 

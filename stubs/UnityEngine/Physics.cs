@@ -210,12 +210,6 @@ namespace UnityEngine
 
         internal static readonly HashSet<KeyValuePair<Rigidbody, BoxCollider>> contacts = new HashSet<KeyValuePair<Rigidbody, BoxCollider>>();
 
-        static IEnumerable<T> Active<T>() where T : Component
-        {
-            return Engine.objects.Where(g => !g.destroyed && g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<T>().Where(c => !c.destroyed)).ToArray();
-        }
-
         static Rigidbody BodyOf(GameObject go)
         {
             for (Transform t = go.transform; t != null; t = t.parent)
@@ -231,12 +225,12 @@ namespace UnityEngine
 
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
-            return Active<BoxCollider>().Where(b => b.enabled && b.Distance(position) <= radius).ToArray();
+            return Object.FindObjectsOfType<BoxCollider>().Where(b => b.enabled && b.Distance(position) <= radius).ToArray();
         }
 
         internal static void Step(float dt)
         {
-            Rigidbody[] bodies = Active<Rigidbody>().ToArray();
+            Rigidbody[] bodies = Object.FindObjectsOfType<Rigidbody>();
             foreach (Rigidbody rb in bodies)
             {
                 if (rb.Top == rb && !rb.isKinematic && !Engine.Tree(rb.gameObject).Any(g => g.GetComponent<FixedJoint>() != null))
@@ -245,7 +239,7 @@ namespace UnityEngine
                 }
             }
 
-            BoxCollider[] boxes = Active<BoxCollider>().Where(b => b.enabled).ToArray();
+            BoxCollider[] boxes = Object.FindObjectsOfType<BoxCollider>().Where(b => b.enabled).ToArray();
             contacts.RemoveWhere(c => !bodies.Contains(c.Key) || !boxes.Contains(c.Value));
             foreach (Rigidbody rb in bodies)
             {
