@@ -142,16 +142,19 @@ public class MoneyTests : GameTest
     }
 
     [Fact]
-    public void AViewVideoButtonHidesWhenTheWebCheckFails()
+    public void TheDoneJumpScreenHidesItsViewVideoButtonWhenTheWebCheckFails()
     {
-        Start();
-        SceneManager.LoadScene("StickManDiving2P");
-        GameObject button = GameplayController2P.instance.viewVideoButton;
-        for (int i = 0; i < 750 && button.activeSelf; i++)
+        PlayMap(0);
+        Jump();
+        Run("wait 14");
+        UIDoneJump done = Game.IngameUI.PanelDoneJump;
+        Assert.True(done.gameObject.activeSelf);
+
+        for (int i = 0; i < 750 && done.ViewVideoButton.activeSelf; i++)
         {
             Engine.Frame();
             Thread.Sleep(20);
         }
-        Assert.False(button.activeSelf);
+        Assert.False(done.ViewVideoButton.activeSelf);
     }
 }

@@ -108,7 +108,8 @@ public static class Scenes
         Under(ui.HelpTuckFirstTime, lang.lbHelpTuck);
         Under(ui.PanelTricks, lang.lbSelectTricks);
         Under(ui.PanelSticks, lang.lbSelectStickmans);
-        Under(ui.PanelDoneJump, lang.lbJumpsDone, lang.lbTotalFlipsDone, lang.lbJumpsDoneB, lang.lbTotalFlipsDoneB, lang.lbCollected, lang.lbFromFlips, lang.lbViewVideo);
+        Under(ui.PanelDoneJump, lang.lbJumpsDone, lang.lbTotalFlipsDone, lang.lbJumpsDoneB, lang.lbTotalFlipsDoneB, lang.lbCollected, lang.lbFromFlips);
+        Under(ui.PanelDoneJump.ViewVideoButton, lang.lbViewVideo);
         Under(ui.PanelDoneJump.RJump, lang.lbNewRecord1);
         Under(ui.PanelDoneJump.RFlips, lang.lbNewRecord2);
         Under(ui.PanelConfirmExit, lang.lbTitleExit, lang.lbContentExit, lang.lbConfirmExit, lang.lbContinue);
@@ -143,13 +144,15 @@ public static class Scenes
         gc.pController[1].stickName = "Player 2";
         gc.duration = 60;
         PauseGameUI pause = Make<PauseGameUI>("PauseGameUI");
+        gc.viewVideoButton = ui.DoneJump2P.viewVideoButton;
         Fill(gc);
         Fill(lang);
         Fill(pause).PopUp.SetActive(false);
         Under(gc.pController[0].touchCanvas, lang.lbTouchSide1);
         Under(gc.pController[1].touchCanvas, lang.lbTouchSide2);
         Under(ui.UI2P, lang.lbTimeLeft, lang.lbSec);
-        Under(ui.DoneJump2P, lang.lb1Flip, lang.lb1Entry, lang.lb1Total, lang.lb2Flip, lang.lb2Entry, lang.lb2Total, lang.lbCollected, lang.lbViewVideo, lang.lb1p);
+        Under(ui.DoneJump2P, lang.lb1Flip, lang.lb1Entry, lang.lb1Total, lang.lb2Flip, lang.lb2Entry, lang.lb2Total, lang.lbCollected, lang.lb1p);
+        Under(ui.DoneJump2P.viewVideoButton, lang.lbViewVideo);
         Under(ui.MenuSelect2P, lang.lbTitle2p);
         Under(ui.UI2P.ResultOK, ui.UI2P.lbFlips, ui.UI2P.lbEntry);
         ui.UI2P.ResultFail.AddComponent<UISprite>().spriteName = "fail";
@@ -197,6 +200,7 @@ public static class Scenes
         ui.trickItem = Prefab<TrickItem>("TrickItem");
         ui.stickmanItem = Prefab<StickmanItem>("StickmanItem");
         Fill(ui);
+        ui.viewVideoButton = ui.PanelDoneJump.ViewVideoButton;
         TweenPosition slide = ui.PanelDoneJump.gameObject.AddComponent<TweenPosition>();
         slide.from = new Vector3(0f, -800f, 0f);
         ui.PanelDoneJump.gameObject.AddComponent<UITweenController>();
