@@ -142,13 +142,15 @@ public class MoneyTests : GameTest
     }
 
     [Fact]
-    public void TheDoneJumpScreenHidesItsViewVideoButtonWhenTheWebCheckFails()
+    public void TheCrateAndDoneJumpScreensHideTheirVideoOffersWhenTheWebCheckFails()
     {
-        PlayMap(0);
+        PlayMap(2);
         Jump();
-        Run("wait 14");
-        UIDoneJump done = Game.IngameUI.PanelDoneJump;
+        Run("wait 17");
+        IngameUI ui = Game.IngameUI;
+        UIDoneJump done = ui.PanelDoneJump;
         Assert.True(done.gameObject.activeSelf);
+        Assert.True(ui.CrateUI.gameObject.activeSelf);
 
         for (int i = 0; i < 750 && done.ViewVideoButton.activeSelf; i++)
         {
@@ -156,5 +158,7 @@ public class MoneyTests : GameTest
             Thread.Sleep(20);
         }
         Assert.False(done.ViewVideoButton.activeSelf);
+        Assert.False(done.LabelCoinsForVideo.gameObject.activeInHierarchy);
+        Assert.False(ui.CrateUI.labelDoubleup.gameObject.activeInHierarchy);
     }
 }

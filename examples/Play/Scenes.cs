@@ -109,7 +109,8 @@ public static class Scenes
         Under(ui.PanelTricks, lang.lbSelectTricks);
         Under(ui.PanelSticks, lang.lbSelectStickmans);
         Under(ui.PanelDoneJump, lang.lbJumpsDone, lang.lbTotalFlipsDone, lang.lbJumpsDoneB, lang.lbTotalFlipsDoneB, lang.lbCollected, lang.lbFromFlips);
-        Under(ui.PanelDoneJump.ViewVideoButton, lang.lbViewVideo);
+        Under(ui.PanelDoneJump.ViewVideoButton, lang.lbViewVideo, ui.PanelDoneJump.LabelCoinsForVideo);
+        Under(ui.CrateUI.viewVideoButton, ui.CrateUI.labelDoubleup);
         Under(ui.PanelDoneJump.RJump, lang.lbNewRecord1);
         Under(ui.PanelDoneJump.RFlips, lang.lbNewRecord2);
         Under(ui.PanelConfirmExit, lang.lbTitleExit, lang.lbContentExit, lang.lbConfirmExit, lang.lbContinue);
