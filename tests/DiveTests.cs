@@ -47,6 +47,58 @@ public class DiveTests : GameTest
         Transform diver = Game.ControlStickman.Body.transform;
         Assert.True(diver.position.x > lookAt.x + 30f);
         Assert.InRange(camera.position.x, diver.position.x - 25f, diver.position.x + 25f);
+
+        // Left behind the camera, the diver is caught up with steadily, frame after frame.
+        camera.position += new Vector3(diver.position.x - camera.position.x + camera.GetComponent<Camera>().orthographicSize, 0f, 0f);
+        float[] xs = new float[4];
+        for (int i = 0; i < xs.Length; i++)
+        {
+            Engine.Frame();
+            xs[i] = camera.position.x;
+        }
+        Assert.True(xs[0] > xs[1] && xs[1] > xs[2] && xs[2] > xs[3]);
+    }
+
+    // The flips are the turns that the body made before the entry, whatever the frame rate: here
+    // each frame runs twice the game time.
+    [Fact]
+    public void TheFlipsCountedAreTheTurnsMadeAtAnyFrameRate()
+    {
+        PlayMap(0);
+        Time.timeScale = 2f;
+        Transform body = Game.ControlStickman.Body.transform;
+        Run("tap GameplayController.OnPressDownScreen", "wait 0.25", "tap GameplayController.OnPressUpScreen");
+        float turned = 0f;
+        for (int frame = 0; Game.FlipCount == 0f && frame < 600; frame++)
+        {
+            if (frame == 30)
+            {
+                Run("tap GameplayController.OnPressDownScreen");
+            }
+            else if (frame == 60)
+            {
+                Run("tap GameplayController.OnPressUpScreen");
+            }
+            float z = body.eulerAngles.z;
+            Engine.Frame();
+            turned += (body.eulerAngles.z - z + 540f) % 360f - 180f;
+        }
+
+        float turns = Mathf.Abs(turned) / 360f;
+        Assert.InRange(Game.FlipCount, turns - 0.5f, turns);
+    }
+
+    // A target more than half a turn away is reached by way of a nearer one.
+    [Fact]
+    public void AJointMoreThanHalfATurnFromItsTargetGetsThereInTwoSteps()
+    {
+        PlayMap(0);
+        StickmanPart arm = Game.ControlStickman.ArmRU;
+        arm.transform.localEulerAngles = new Vector3(0f, 0f, 170f);
+        arm.SetSpring(5000f, 250f, 260f);
+        Assert.Equal(-10f, arm.HingeJoint.spring.targetPosition);
+        Run("wait 0.3");
+        Assert.Equal(-100f, arm.HingeJoint.spring.targetPosition);
     }
 
     [Fact]

@@ -85,7 +85,6 @@ public class MenuTests : GameTest
         Assert.NotNull(Find<MenuUI>());
         Assert.Null(Find<MapUI>());
 
-        SceneManager.LoadScene("MenuGame");
         Run("tap MapUI.ShowMapUI2P");
         Assert.Equal(new[] { 0, 1, 5 }, Object.FindObjectsOfType<MapItem>().Select(m => m.ConnectedID));
         Assert.Equal(0, Engine.ErrorCount);

@@ -23,6 +23,16 @@ public class MoneyTests : GameTest
         Assert.InRange(prize, 100, 199);
         Run("tap RandomRewardUI.OK", "wait 1");
         Assert.Equal(100 + prize, Data.PlayerCoin);
+
+        // Today's count is kept by the menu; a new day starts it again.
+        SceneManager.LoadScene("MenuGame");
+        Run("wait 0.1");
+        Assert.EndsWith(":1", Data.DayWatchVideo);
+        DateTime yesterday = DateTime.Now.AddDays(-1);
+        Data.DayWatchVideo = yesterday.Day + ":" + yesterday.Month + ":" + yesterday.Year + ":3";
+        SceneManager.LoadScene("MenuGame");
+        Run("wait 0.1");
+        Assert.EndsWith(":0", Data.DayWatchVideo);
         Assert.Equal(0, Engine.ErrorCount);
     }
 
@@ -100,22 +110,21 @@ public class MoneyTests : GameTest
     }
 
     [Fact]
-    public void TheRatePromptShowsEverySecondCallOnlyWhileAllowed()
+    public void TheRatePromptShowsEverySecondCallUntilDeclinedOrRated()
     {
         Start();
         RateUsPanel rate = RateUsPanel.instance;
-        Run("tap RateUsPanel.ShowRate", "tap RateUsPanel.ShowRate");
-        Assert.False(rate.group.activeSelf);
-
-        rate.RateInt = 1;
         Run("tap RateUsPanel.ShowRate");
         Assert.False(rate.group.activeSelf);
         Run("tap RateUsPanel.ShowRate");
         Assert.True(rate.group.activeSelf);
         Run("tap RateUsPanel.HideRate");
         Assert.False(rate.group.activeSelf);
+
         Run("tap RateUsPanel.Never");
         Assert.Equal(1, rate.RateInt);
+        Run("tap RateUsPanel.ShowRate", "tap RateUsPanel.ShowRate");
+        Assert.False(rate.group.activeSelf);
 
         Run("tap RateUsPanel.Rate");
         Assert.Equal(2, rate.RateInt);

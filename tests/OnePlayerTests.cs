@@ -144,7 +144,7 @@ public class OnePlayerTests : GameTest
         Run("tap IngameUI.LoadSticksList");
         StickmanItem[] sticks = Object.FindObjectsOfType<StickmanItem>();
         Assert.Equal(12, sticks.Length);
-        Assert.Equal(new[] { "Zombie Stickman", "Medium", "Leaping", "Bloody Fast", "500" },
+        Assert.Equal(new[] { "Zombie Stickman", "Medium", "Leaping", "Normal", "500" },
             new[] { sticks[2].stickName.text, sticks[2].Difficulty.text, sticks[2].Jump.text, sticks[2].Rotate.text, sticks[2].stickPrice.text });
         Assert.True(sticks[2].Lock.activeSelf);
 

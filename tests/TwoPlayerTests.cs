@@ -52,9 +52,12 @@ public class TwoPlayerTests : GameTest
         PlayMap2P();
         Run("tap MenuSelect2PUI.ChangeDuration", "tap MenuSelect2PUI.ChangeDuration", "tap MenuSelect2PUI.Play2P");
         PlayerController p1 = Game2P.pController[0];
+        UIPlaying2P playing = Game2P.ingameUI.UI2P;
+        // A notice within the first three seconds leaves the tutorial's own hiding in place.
+        Run("tap UIPlaying2P.ShowNotiFail");
         Run("tap PlayerController#0.OnPressDownScreen", "wait 0.5", "tap PlayerController#0.OnPressUpScreen", "wait 1",
             "tap PlayerController#0.OnPressDownScreen", "wait 1", "tap PlayerController#0.OnPressUpScreen", "wait 7");
-        UIPlaying2P playing = Game2P.ingameUI.UI2P;
+        Assert.False(playing.Tutorial.activeSelf);
         Assert.True(playing.ResultOK.activeSelf);
         Assert.Equal(p1.FlipCount.ToString("0.0"), playing.lbFlips.text);
         Assert.Equal("1.0", playing.lbEntry.text);

@@ -63,7 +63,7 @@ public class CameraFollow : MonoBehaviour
 		} 
 		else 
 		{
-			multiSpeed = Mathf.Lerp (multiSpeed, 2.0f, 0.1f);
+			multiSpeed = Mathf.Lerp (Mathf.Abs (multiSpeed), 2.0f, 0.1f);
 			if (target.position.x > transform.position.x) 
 			{
 				multiSpeed *= 1.0f;

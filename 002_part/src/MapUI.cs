@@ -6,6 +6,7 @@ public class MapUI : MonoBehaviour {
     public MapItem MapPrefabItem;
     public UIGrid Grid;
     public UILabel LabelMode;
+    private int listStage;
 
     public void ShowMapUI1P()
     {
@@ -57,7 +58,9 @@ public class MapUI : MonoBehaviour {
 
     public void ShowMapList()
     {
-        if(Grid.transform.childCount != 0) return;
+        if(Grid.transform.childCount != 0 && listStage == GameConfig.instance.MenuLoadStage) return;
+        Grid.transform.DestroyChildren();
+        listStage = GameConfig.instance.MenuLoadStage;
 
         for (int i = 0; i < GameData.instance.listMap.Count; i ++)
         {

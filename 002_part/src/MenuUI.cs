@@ -52,7 +52,7 @@ public class MenuUI : MonoBehaviour
 
         DateTime currentDate = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day);
         DateTime oldDate = new DateTime(y, m, d);
-        gData.DayWatchVideo = currentDate.Day + ":" + currentDate.Month + ":" + currentDate.Year + ":" + c;
+        gData.DayWatchVideo = currentDate.Day + ":" + currentDate.Month + ":" + currentDate.Year + ":" + (currentDate > oldDate ? 0 : c);
 
         // SOUND
         if (gConfig.isSound)
@@ -143,16 +143,19 @@ public class MenuUI : MonoBehaviour
     public void callsuccesswatchvideo()
     {
         Debug.Log("qq  callsuccesswatchvideo");
-        ExecuteOnMainThread.Enqueue(() =>
+        lock (ExecuteOnMainThread)
         {
-            int count = int.Parse(gData.DayWatchVideo.Split(':')[3]);
-            DateTime currentDate = DateTime.Now;
-            count = count + 1;
+            ExecuteOnMainThread.Enqueue(() =>
+            {
+                int count = int.Parse(gData.DayWatchVideo.Split(':')[3]);
+                DateTime currentDate = DateTime.Now;
+                count = count + 1;
 
-            FindObjectOfType<VideoPlayAddCoins>().PlayVideo(0);
+                FindObjectOfType<VideoPlayAddCoins>().PlayVideo(0);
 
-            gData.DayWatchVideo = currentDate.Day + ":" + currentDate.Month + ":" + currentDate.Year + ":" + count;
-        });
+                gData.DayWatchVideo = currentDate.Day + ":" + currentDate.Month + ":" + currentDate.Year + ":" + count;
+            });
+        }
 
     }
 
@@ -206,9 +209,12 @@ public class MenuUI : MonoBehaviour
 
     private void Update()
     {
-        while (ExecuteOnMainThread.Count > 0)
+        lock (ExecuteOnMainThread)
         {
-            ExecuteOnMainThread.Dequeue().Invoke();
+            while (ExecuteOnMainThread.Count > 0)
+            {
+                ExecuteOnMainThread.Dequeue().Invoke();
+            }
         }
     }
 }

@@ -17,7 +17,7 @@ public class PlayerCoinShow : MonoBehaviour
 			return;
 		}
 
-		StopCoroutine("CoinUpdateAnimation");
+		StopAllCoroutines();
 		StartCoroutine(CoinUpdateAnimation(oldCoin, newCoin));
 	}
 

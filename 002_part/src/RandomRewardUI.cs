@@ -17,7 +17,7 @@ public class RandomRewardUI : MonoBehaviour
 		gameObject.GetComponent<UIPanel>().depth = 100;
 		this.prize = prize;
 		StopCoroutine("AnimationPrize");
-		StartCoroutine(AnimationPrize(this.prize));
+		StartCoroutine("AnimationPrize", this.prize);
 	}
 
 	public void OK()

@@ -43,9 +43,9 @@ public class RateUsPanel : MonoBehaviour
 	
     public void ShowRate() {
         Debug.Log("qq  rate");
-        // Only a stored value of 1 lets the call count toward showing the prompt; the default 0
-        // and the value 2 both return here.
-        if (RateInt != 1) {
+        // Only the default 0 lets the call count toward showing the prompt; after Never (1) or
+        // Rate (2) it returns here.
+        if (RateInt != 0) {
             return;
         }
         rateCount++;

@@ -12,7 +12,7 @@ public class SaveMeUI : MonoBehaviour {
 	{
 		gameObject.SetActive(true);		
 		StopCoroutine ("SaveMeRunning");
-		StartCoroutine (SaveMeRunning());
+		StartCoroutine ("SaveMeRunning");
 	}
 
 	public void HideSaveMe () 
@@ -38,7 +38,9 @@ public class SaveMeUI : MonoBehaviour {
 			return;
 		};
 
-		ExecuteOnMainThread.Enqueue( test );
+		lock (ExecuteOnMainThread) {
+			ExecuteOnMainThread.Enqueue( test );
+		}
 
 	}
 
@@ -57,8 +59,10 @@ public class SaveMeUI : MonoBehaviour {
 		yield return null;
 	}
 	void Update() {
-		while( ExecuteOnMainThread.Count > 0 ) {
-			ExecuteOnMainThread.Dequeue().Invoke();
+		lock (ExecuteOnMainThread) {
+			while( ExecuteOnMainThread.Count > 0 ) {
+				ExecuteOnMainThread.Dequeue().Invoke();
+			}
 		}
 	}
 	public void Start() {

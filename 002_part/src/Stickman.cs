@@ -143,7 +143,7 @@ public class Stickman : MonoBehaviour
     private float tempFlip;
     void Update()
     {
-        body_rotation += Body.RBody.angularVelocity.z;
+        body_rotation += Body.RBody.angularVelocity.z * Mathf.Rad2Deg * Time.deltaTime;
         if (Mathf.Abs(body_rotation) > 180)
         {
             if (loadType == LoadType.OnePlayer)
@@ -244,6 +244,7 @@ public class Stickman : MonoBehaviour
                 if (OnWaterCount != 0)
                 {
                     CheckEndGame();
+                    ChangeState(StickmanState.DONEJUMP);
                 }
             }
         }
@@ -730,7 +731,7 @@ public class Stickman : MonoBehaviour
     public void SetGainerPose()
     {
         StopCoroutine("GainerEnum");
-        StartCoroutine(GainerEnum());
+        StartCoroutine("GainerEnum");
 
     }
     public bool IsPreparePushing;

@@ -64,11 +64,11 @@ public class StickmanItem : ShopItem
 			Jump.text = MultiLanguage.JUMP_LEAPING[Language];
 		}
 		if (rot < 4) {
-			Rotate.text = MultiLanguage.ROTATE_NORMAL[Language];
-		} else if (rot > 6) {
 			Rotate.text = MultiLanguage.ROTATE_SLUGGISH[Language];
-		} else {
+		} else if (rot > 6) {
 			Rotate.text = MultiLanguage.ROTATE_BLOODYFAST[Language];
+		} else {
+			Rotate.text = MultiLanguage.ROTATE_NORMAL[Language];
 		}
 
 		if (!GameData.instance.CheckHasStickman(this.connectedID)) {

@@ -73,9 +73,9 @@ public class StickmanPart : MonoBehaviour
 
 	IEnumerator SpringSmoother(float springF, float damperF, float targetPositionF1, float targetPositionF2)
 	{
-		SetSpring (springF, damperF, targetPositionF1);
+		_hingeJoint.spring = new JointSpring () { spring = springF, damper = damperF, targetPosition = targetPositionF1 };
 		yield return new WaitForSeconds (0.25f);
-		SetSpring (springF, damperF, targetPositionF2);
+		_hingeJoint.spring = new JointSpring () { spring = springF, damper = damperF, targetPosition = targetPositionF2 };
 	}
 
 	void OnCollisionEnter(Collision other)

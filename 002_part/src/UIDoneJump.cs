@@ -93,7 +93,9 @@ public class UIDoneJump : MonoBehaviour
 			return;
 		};
 
-		ExecuteOnMainThread.Enqueue( test );
+		lock (ExecuteOnMainThread) {
+			ExecuteOnMainThread.Enqueue( test );
+		}
 
 	}
 	public void Replay()
@@ -129,8 +131,10 @@ public class UIDoneJump : MonoBehaviour
 
 	void Update()
 	{
-		while( ExecuteOnMainThread.Count > 0 ) {
-			ExecuteOnMainThread.Dequeue().Invoke();
+		lock (ExecuteOnMainThread) {
+			while( ExecuteOnMainThread.Count > 0 ) {
+				ExecuteOnMainThread.Dequeue().Invoke();
+			}
 		}
 	}
 	public void Start() {

@@ -22,7 +22,7 @@ public class UIPlaying2P : MonoBehaviour {
 
 		ResultOK.SetActive(true);
 		ResultFail.SetActive(false);
-		CancelInvoke();
+		CancelInvoke("HideNoti");
 		Invoke("HideNoti", 1);
 	}
 
@@ -30,7 +30,7 @@ public class UIPlaying2P : MonoBehaviour {
 	{
 		ResultOK.SetActive(false);
 		ResultFail.SetActive(true);
-		CancelInvoke();
+		CancelInvoke("HideNoti");
 		Invoke("HideNoti", 2);
 	}
 

@@ -1,7 +1,8 @@
 // Stand-in for the NGUI widgets and tweeners that the game uses. There is nothing to draw: widgets
 // keep their text, colour and sprite name; tweeners run a factor over their duration (real time,
 // as NGUI's do) once played, and call onFinished at the end; SpringPanel moves its object toward
-// its target while enabled; UIGrid lines its children up in a column.
+// its target while enabled; UIGrid lines its children up in a column; NGUITools.DestroyChildren
+// empties a parent.
 using System;
 using UnityEngine;
 
@@ -44,6 +45,20 @@ public class UIGrid : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             transform.GetChild(i).localPosition = new Vector3(0f, -i * cellHeight, 0f);
+        }
+    }
+}
+
+public static class NGUITools
+{
+    // Takes each child off its parent at once, then destroys it.
+    public static void DestroyChildren(this Transform t)
+    {
+        while (t.childCount != 0)
+        {
+            Transform child = t.GetChild(0);
+            child.parent = null;
+            UnityEngine.Object.Destroy(child.gameObject);
         }
     }
 }

@@ -363,7 +363,7 @@ namespace UnityEngine
                 object result = method.Invoke(target, method.GetParameters().Length == 0 ? new object[0] : args);
                 if (result is IEnumerator && target.isActiveAndEnabled)
                 {
-                    StartRoutine(target, (IEnumerator)result);
+                    StartRoutine(target, (IEnumerator)result, null);
                 }
             }
             catch (TargetInvocationException e)
@@ -382,15 +382,16 @@ namespace UnityEngine
         class Routine
         {
             public MonoBehaviour owner;
+            public string name;
             public IEnumerator body;
             public object wait;
             public int frame;
             public double until;
         }
 
-        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator body)
+        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator body, string name)
         {
-            Routine r = new Routine { owner = owner, body = body };
+            Routine r = new Routine { owner = owner, name = name, body = body };
             routines.Add(r);
             Step(r);
             return new Coroutine();
@@ -441,9 +442,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void StopRoutines(MonoBehaviour owner)
+        internal static void StopRoutines(MonoBehaviour owner, string name = null)
         {
-            routines.RemoveAll(r => r.owner == (object)owner);
+            routines.RemoveAll(r => r.owner == (object)owner && (name == null || r.name == name));
         }
 
         // ---- invokes ----

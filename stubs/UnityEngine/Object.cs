@@ -289,13 +289,20 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            return Engine.StartRoutine(this, routine);
+            return Engine.StartRoutine(this, routine, null);
         }
 
-        // Only coroutines started by name could be stopped by name; the game starts none that way,
-        // so, as in Unity, this stops nothing.
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? null : new[] { value });
+            return gameObject.activeInHierarchy ? Engine.StartRoutine(this, routine, methodName) : StartCoroutine(routine);
+        }
+
+        // As in Unity, only coroutines started by that name stop.
         public void StopCoroutine(string methodName)
         {
+            Engine.StopRoutines(this, methodName);
         }
 
         public void StopAllCoroutines()
