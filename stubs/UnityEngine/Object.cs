@@ -284,19 +284,24 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
-            if (!gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-                return null;
-            }
-            return Engine.StartRoutine(this, routine, null);
+            return StartRoutine(routine, null);
         }
 
         public Coroutine StartCoroutine(string methodName, object value = null)
         {
             MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            IEnumerator routine = (IEnumerator)method.Invoke(this, value == null ? null : new[] { value });
-            return gameObject.activeInHierarchy ? Engine.StartRoutine(this, routine, methodName) : StartCoroutine(routine);
+            return StartRoutine((IEnumerator)method.Invoke(this, value == null ? null : new[] { value }), methodName);
+        }
+
+        // A coroutine started by name keeps that name, so that StopCoroutine(name) finds it.
+        Coroutine StartRoutine(IEnumerator routine, string methodName)
+        {
+            if (!gameObject.activeInHierarchy)
+            {
+                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+                return null;
+            }
+            return Engine.StartRoutine(this, routine, methodName);
         }
 
         // As in Unity, only coroutines started by that name stop.
