@@ -173,9 +173,9 @@ public class GameplayController : MonoBehaviour {
 			// Coins are placed between 5 units past the stickman and three quarters of the cone's
 			// x, and at a height between the stickman's y and -50.
 			float x = Random.Range (ControlStickman.transform.position.x + 5f, ConePlace.position.x * 0.75f);
-			float superx = Random.Range (ControlStickman.transform.position.y, -50f);
+			float y = Random.Range (ControlStickman.transform.position.y, -50f);
 
-			FlyingCoin c = Instantiate (FlyingCoinPrefab, new Vector3 (x, superx, 0), Quaternion.identity);
+			FlyingCoin c = Instantiate (FlyingCoinPrefab, new Vector3 (x, y, 0), Quaternion.identity);
 			listFlyingCoin.Add (c);
 		}
 	}

@@ -164,20 +164,20 @@ public class GameplayController2P : MonoBehaviour
 
 	public void ShowSplashSuccess(Vector3 position)
 	{
-		var gameObject = Instantiate (WaterSplashSuccess) as GameObject;
-		gameObject.transform.position = new Vector3 (position.x, -53.0f, 100.0f);
-		gameObject.SetActive (true);
+		var go = Instantiate (WaterSplashSuccess) as GameObject;
+		go.transform.position = new Vector3 (position.x, -53.0f, 100.0f);
+		go.SetActive (true);
 		SoundManager.instance.WaterSplashSound ();
-		Destroy (gameObject,3.0f);
+		Destroy (go,3.0f);
 	}
 
 	public void ShowSplashFail(Vector3 position)
 	{
-		var gameObject = Instantiate (WaterSplashFail) as GameObject;
-		gameObject.transform.position = new Vector3 (position.x, -53.0f, 0.0f);
-		gameObject.SetActive (true);
+		var go = Instantiate (WaterSplashFail) as GameObject;
+		go.transform.position = new Vector3 (position.x, -53.0f, 0.0f);
+		go.SetActive (true);
 		SoundManager.instance.WaterSplashSound ();
-		Destroy (gameObject,3.0f);
+		Destroy (go,3.0f);
 	}
 
 

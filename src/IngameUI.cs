@@ -44,13 +44,13 @@ public class IngameUI : MonoBehaviour
         GameData.instance.CheckDoneGoal();
         ShowAdmob.Instance.ShowInterstitial();
     }
-    public void ShowTextDoneJump(string text, bool isWin,string text2)
+    public void ShowTextDoneJump(string text, bool isWin,string desc)
     {
 
         UILabel lbText = TextDoneJump.transform.GetChild(1).GetComponent<UILabel>();
-        UILabel lbTurn = TextDoneJump.transform.GetChild(1).GetChild(0).GetComponent<UILabel>();
+        UILabel lbDesc = TextDoneJump.transform.GetChild(1).GetChild(0).GetComponent<UILabel>();
         lbText.text = text;
-        lbTurn.text = text2;
+        lbDesc.text = desc;
         TextDoneJump.gameObject.SetActive(true);
         if (isWin)
         {

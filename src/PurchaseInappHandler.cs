@@ -18,7 +18,7 @@ public class PurchaseInappHandler : MonoBehaviour
     /// Coin amounts per pack, in the same order as the SKUs in successpurchase: index 0 is the 099
     /// pack and index 5 is the 4999 pack.
     /// </summary>
-    static int[] shopCoinPrice = { 5000, 18000, 40000, 62000, 190000, 350000};
+    static int[] shopCoinAmount = { 5000, 18000, 40000, 62000, 190000, 350000};
 
     /// <summary>
     /// This listener is optional. It is set through setShopcoinListner and called only after coins
@@ -111,26 +111,26 @@ public class PurchaseInappHandler : MonoBehaviour
     private void successpurchase(string Sku) {
         // An unknown SKU matches no case and keeps this default, which credits 5000 coins. For
         // example, "diving_product_pelsarex_999" selects index 3 and adds 62000.
-        int gold = shopCoinPrice[0];
+        int gold = shopCoinAmount[0];
         switch (Sku)
         {
             case "diving_product_pelsarex_099":
-                gold = shopCoinPrice[0];
+                gold = shopCoinAmount[0];
                 break;
             case "diving_product_pelsarex_299":
-                gold = shopCoinPrice[1];
+                gold = shopCoinAmount[1];
                 break;
             case "diving_product_pelsarex_599":
-                gold = shopCoinPrice[2];
+                gold = shopCoinAmount[2];
                 break;
             case "diving_product_pelsarex_999":
-                gold = shopCoinPrice[3];
+                gold = shopCoinAmount[3];
                 break;
             case "diving_product_pelsarex_2999":
-                gold = shopCoinPrice[4];
+                gold = shopCoinAmount[4];
                 break;
             case "diving_product_pelsarex_4999":
-                gold = shopCoinPrice[5];
+                gold = shopCoinAmount[5];
                 break;
         }
         GameData.instance.PlayerCoin += gold;

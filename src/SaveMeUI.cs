@@ -29,7 +29,7 @@ public class SaveMeUI : MonoBehaviour {
 	public void callsuccesssaveme(){
 		Debug.Log ("qq  callsuccesssaveme");
 
-		System.Action test = () => {
+		System.Action saveMe = () => {
 			StopCoroutine("SaveMeRunning");
 			FindObjectOfType<VideoPlayAddCoins>().PlayVideo(0);
 			GameplayController.instance.StartNewGame();
@@ -39,7 +39,7 @@ public class SaveMeUI : MonoBehaviour {
 		};
 
 		lock (ExecuteOnMainThread) {
-			ExecuteOnMainThread.Enqueue( test );
+			ExecuteOnMainThread.Enqueue( saveMe );
 		}
 
 	}

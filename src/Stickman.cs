@@ -31,7 +31,7 @@ public class Stickman : MonoBehaviour
     private float partDamper = 250.0f;
     private float _jumpForce = 450.0F;
 
-    private float accleS = 1.0f;
+    private float accelerationScale = 1.0f;
 
     public string FirstPartHitWater = string.Empty;
 
@@ -106,7 +106,7 @@ public class Stickman : MonoBehaviour
         Head.gameObject.AddComponent<StickmanHeadFloat>();
         stickState = StickmanState.DONEJUMP;
 
-        accleS = 1.0f + ((acceleration - 5) / 10.0f);
+        accelerationScale = 1.0f + ((acceleration - 5) / 10.0f);
 
         loadType = GameData.instance.LoadType;
 
@@ -255,8 +255,8 @@ public class Stickman : MonoBehaviour
 
 
 
-        Vector3 torque = Body.RBody.velocity.magnitude * 500 * Vector3.back * currentTuck.rotSpeedMultiply * currentTuck.rotSide * accleS;
-        float tuckTorque = -6.5f * currentTuck.rotSpeedMultiply * currentTuck.rotSide * accleS;
+        Vector3 torque = Body.RBody.velocity.magnitude * 500 * Vector3.back * currentTuck.rotSpeedMultiply * currentTuck.rotSide * accelerationScale;
+        float tuckTorque = -6.5f * currentTuck.rotSpeedMultiply * currentTuck.rotSide * accelerationScale;
 
         const ForceMode forceMode = ForceMode.Acceleration;
 
@@ -372,23 +372,23 @@ public class Stickman : MonoBehaviour
             }
 
 
-            string colorType = string.Empty;
+            string descToShow = string.Empty;
             switch (resultOnePlayer)
             {
                 case -1:
                     soundManager.MissedLanding(pitch);
                     wordToShow = MultiLanguage.NOTI_MISSEDLANDING[language];
-                    colorType = MultiLanguage.NOTI_MISSEDLANDING_DESC[language];
+                    descToShow = MultiLanguage.NOTI_MISSEDLANDING_DESC[language];
                     break;
                 case -2:
                     soundManager.GotHit(pitch);
                     wordToShow = MultiLanguage.NOTI_GOTHIT[language];
-                    colorType = MultiLanguage.NOTI_GOTHIT_DESC[language];
+                    descToShow = MultiLanguage.NOTI_GOTHIT_DESC[language];
                     break;
                 case -3:
                     soundManager.NotTuck(pitch);
                     wordToShow = MultiLanguage.NOTI_NOTTUCK[language];
-                    colorType = MultiLanguage.NOTI_NOTTUCK_DESC[language];
+                    descToShow = MultiLanguage.NOTI_NOTTUCK_DESC[language];
                     break;
                 case -4:
                     soundManager.BackFlop(pitch);
@@ -401,7 +401,7 @@ public class Stickman : MonoBehaviour
                 case -6:
                     soundManager.StillTuck(pitch);
                     wordToShow = MultiLanguage.NOTI_STILLTUCK[language];
-                    colorType = MultiLanguage.NOTI_STILLTUCK_DESC[language];
+                    descToShow = MultiLanguage.NOTI_STILLTUCK_DESC[language];
                     break;
                 case 0:
                     soundManager.OK(pitch);
@@ -452,7 +452,7 @@ public class Stickman : MonoBehaviour
                 GameplayController.instance.StartNewGameDelay(3.0f);
             }
 
-            GameplayController.instance.IngameUI.ShowTextDoneJump(wordToShow, win, colorType);
+            GameplayController.instance.IngameUI.ShowTextDoneJump(wordToShow, win, descToShow);
         }
 
     }

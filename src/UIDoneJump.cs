@@ -86,7 +86,7 @@ public class UIDoneJump : MonoBehaviour
 	{
 		Debug.Log("qq  callsuccessviewvideo");
 
-		System.Action test = () => {
+		System.Action addVideoCoins = () => {
 			
 			FindObjectOfType<VideoPlayAddCoins>().PlayVideo(nextVideoCoin);
 			ViewVideoButton.SetActive(false);
@@ -94,7 +94,7 @@ public class UIDoneJump : MonoBehaviour
 		};
 
 		lock (ExecuteOnMainThread) {
-			ExecuteOnMainThread.Enqueue( test );
+			ExecuteOnMainThread.Enqueue( addVideoCoins );
 		}
 
 	}

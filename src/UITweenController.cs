@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class UITweenController : MonoBehaviour {
 
-	private TweenPosition twner;
+	private TweenPosition tweener;
 
 	void Awake()
 	{
-		twner = GetComponent<TweenPosition>();
+		tweener = GetComponent<TweenPosition>();
 	}
 
 	void OnEnable() {
-		if (twner == null) {
-			twner = GetComponent<TweenPosition>();
+		if (tweener == null) {
+			tweener = GetComponent<TweenPosition>();
 		}
 
-		twner.ResetToBeginning();
-		twner.PlayForward();
+		tweener.ResetToBeginning();
+		tweener.PlayForward();
 	}
 }
