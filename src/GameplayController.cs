@@ -197,7 +197,7 @@ public class GameplayController : MonoBehaviour {
 	/// destroys itself after 3 seconds.
 	/// </summary>
 	public void ShowSplashSuccess (Vector3 position) {
-		GameObject go = Instantiate(WaterSplashSuccess) as GameObject;
+		GameObject go = Instantiate(WaterSplashSuccess);
 		go.transform.position = new Vector3 (position.x, -53f, 100f);
 		go.SetActive (true);
 		SoundManager.instance.WaterSplashSound ();
@@ -205,7 +205,7 @@ public class GameplayController : MonoBehaviour {
 	}
 
 	public void ShowSplashFail (Vector3 position) {
-		GameObject go = Instantiate(WaterSplashFail) as GameObject;
+		GameObject go = Instantiate(WaterSplashFail);
 		go.transform.position = new Vector3 (position.x, -53f, 0f);
 		go.SetActive (true);
 		SoundManager.instance.WaterSplashSound ();
@@ -213,7 +213,7 @@ public class GameplayController : MonoBehaviour {
 	}
 
 	public void ShowFireworks (Vector3 position) {
-		GameObject go = Instantiate(Fireworks) as GameObject;
+		GameObject go = Instantiate(Fireworks);
 		go.transform.position = new Vector3 (position.x, position.y, 0f);
 		go.SetActive (true);
 		SoundManager.instance.Fireworks ();

@@ -138,7 +138,7 @@ public class GameplayController2P : MonoBehaviour
 			if (item.mapID == id)
 			{
 				gConfig.currentMapID = id;
-				currentMap = Instantiate (item) as Map;
+				currentMap = Instantiate (item);
 				currentMap.transform.localScale = Vector3.one;
 			}
 		}
@@ -164,7 +164,7 @@ public class GameplayController2P : MonoBehaviour
 
 	public void ShowSplashSuccess(Vector3 position)
 	{
-		var go = Instantiate (WaterSplashSuccess) as GameObject;
+		var go = Instantiate (WaterSplashSuccess);
 		go.transform.position = new Vector3 (position.x, -53.0f, 100.0f);
 		go.SetActive (true);
 		SoundManager.instance.WaterSplashSound ();
@@ -173,7 +173,7 @@ public class GameplayController2P : MonoBehaviour
 
 	public void ShowSplashFail(Vector3 position)
 	{
-		var go = Instantiate (WaterSplashFail) as GameObject;
+		var go = Instantiate (WaterSplashFail);
 		go.transform.position = new Vector3 (position.x, -53.0f, 0.0f);
 		go.SetActive (true);
 		SoundManager.instance.WaterSplashSound ();

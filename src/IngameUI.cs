@@ -201,7 +201,7 @@ public class IngameUI : MonoBehaviour
         foreach (JSONNode t in tList)
         {
             total++;
-            TrickItem trick = Instantiate(trickItem) as TrickItem;
+            TrickItem trick = Instantiate(trickItem);
             int id = t["id"].AsInt;
             int bonus = (int)((t["coinBonusTuck"].AsFloat - 1f) * 100);
             string name = GameData.instance.GetTuckName(id);
@@ -266,7 +266,7 @@ public class IngameUI : MonoBehaviour
         foreach (Stickman stick in GameplayController.instance.PrefabsStickman)
         {
             total++;
-            StickmanItem item = Instantiate(stickmanItem) as StickmanItem;
+            StickmanItem item = Instantiate(stickmanItem);
             int id = stick.stickid;
             int diff = stick.difficulty;
             int mass = stick.mass;
@@ -337,8 +337,8 @@ public class IngameUI : MonoBehaviour
         UI2P.gameObject.SetActive(false);
         MenuSelect2P.gameObject.SetActive(false);
         DoneJump2P.Show(c.pController[0].stickName, c.pController[0].FlipCount,
-            (c.pController[0].JumpSuccessful == 0 ? 0 : ((float)c.pController[0].JumpCount / (float)c.pController[0].JumpSuccessful)), c.pController[1].stickName,
-            c.pController[1].FlipCount, (c.pController[1].JumpSuccessful == 0 ? 0 : ((float)c.pController[1].JumpCount / (float)c.pController[1].JumpSuccessful)),
+            (c.pController[0].JumpSuccessful == 0 ? 0 : ((float)c.pController[0].JumpCount / c.pController[0].JumpSuccessful)), c.pController[1].stickName,
+            c.pController[1].FlipCount, (c.pController[1].JumpSuccessful == 0 ? 0 : ((float)c.pController[1].JumpCount / c.pController[1].JumpSuccessful)),
             c.totalCoinCollected);
     }
 

@@ -66,7 +66,7 @@ public class MapUI : MonoBehaviour {
         {
             if (((GameConfig.instance.MenuLoadStage == 2)&&(GameData.instance.GetMapIs2P(i))) ||((GameConfig.instance.MenuLoadStage == 1)))
             {
-                MapItem m = Instantiate(MapPrefabItem) as MapItem;
+                MapItem m = Instantiate(MapPrefabItem);
                 m.SetItem(i, this.MenuUI);	
                 Grid.AddChild(m.transform);
                 m.transform.localScale = Vector3.one;

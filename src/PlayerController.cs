@@ -50,7 +50,7 @@ public class PlayerController : MonoBehaviour
 		{
 			if (stickman.stickid == currentStickID) 
 			{
-				this.ControlStickman = Instantiate(stickman) as Stickman;
+				this.ControlStickman = Instantiate(stickman);
 				this.ControlStickman.transform.localScale = Vector3.one;
 				this.ControlStickman.transform.localPosition = gController.currentMap.PlayerSpawnPos [this.CurrentStage].position;
 				this.ControlStickman.controller = this;
@@ -140,7 +140,7 @@ public class PlayerController : MonoBehaviour
 
 	public float GetJumpHeight()
 	{
-		return (ControlStickman.Body as StickmanPart).transform.position.y - gController.waterSurface.position.y;
+		return ControlStickman.Body.transform.position.y - gController.waterSurface.position.y;
 	}
 
 	public void LoadPlayerTuck(int id)
