@@ -223,8 +223,7 @@ public class IngameUI : MonoBehaviour
             toPos = new Vector3(0, (total - 2) * 325, 0);
             Debug.Log(toPos);
         }
-        SpringPanel sPanel = null;
-        sPanel = gridTricks.transform.parent.gameObject.GetComponent<SpringPanel>();
+        SpringPanel sPanel = gridTricks.transform.parent.gameObject.GetComponent<SpringPanel>();
         if (sPanel == null)
         {
             sPanel = gridTricks.transform.parent.gameObject.AddComponent<SpringPanel>();

@@ -153,7 +153,6 @@ public class ShowAdmob : MonoBehaviour {
     }
     // The video availability has changed
     void RewardedVideoAvailabilityChangedEvent(bool available) {
-        bool rewardedVideoAvailability = available;
     }
     void RewardedVideoAdStartedEvent() {
     }

@@ -256,7 +256,6 @@ public class Stickman : MonoBehaviour
 
 
         Vector3 torque = Body.RBody.velocity.magnitude * 500 * Vector3.back * currentTuck.rotSpeedMultiply * currentTuck.rotSide * accelerationScale;
-        float tuckTorque = -6.5f * currentTuck.rotSpeedMultiply * currentTuck.rotSide * accelerationScale;
 
         const ForceMode forceMode = ForceMode.Acceleration;
 
@@ -969,7 +968,6 @@ public class Stickman : MonoBehaviour
     void SetBehaviourCustom(string jointPose)
     {
         string[] poses = jointPose.Split(':');
-        float pose1 = float.Parse(poses[0]);
         Head.SetSpring(SpringForce, DamperForce, float.Parse(poses[0]));
         ArmRU.SetSpring(SpringForce, DamperForce, float.Parse(poses[1]));
         ArmRL.SetSpring(SpringForce, DamperForce, float.Parse(poses[2]));
