@@ -84,7 +84,7 @@ public class Goal : MonoBehaviour
             case GoalType.FlipCount:
                 if(InOneJump)
                 {
-                    Amount = 10;
+                    Amount = MAX_FLIP;
                 }
                 else
                 {
