@@ -595,7 +595,7 @@ public class GameData : MonoBehaviour {
 
 	/// <summary>
 	/// The new id is appended at the end after copying the old entries, so {0, 1} with 5 becomes
-	/// {0, 1, 2}-long {0, 1, 5}.
+	/// {0, 1, 5}.
 	/// </summary>
 	int[] extendArray (int newid, int[] oldarr) {
 		int[] newarr = new int[oldarr.Length + 1];
