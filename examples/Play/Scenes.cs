@@ -192,7 +192,7 @@ public static class Scenes
         IngameUI ui = Make<IngameUI>("IngameUI");
         GameObject text = Child(ui, "TextDoneJump");
         Make<UISprite>("Icon", text.transform);
-        Make<UILabel>("Turn", Make<UILabel>("Text", text.transform).transform);
+        Make<UILabel>("Desc", Make<UILabel>("Text", text.transform).transform);
         ui.TextDoneJump = text;
         ui.PanelTricks = Child(ui, "PanelTricks");
         ui.gridTricks = Make<UIGrid>("Grid", Make<UIScrollView>("ScrollView", ui.PanelTricks.transform).transform);
